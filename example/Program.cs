@@ -53,7 +53,7 @@ namespace KingdomStart.Example
             return menu.Categories
                 .Where(category => category.Condition == null || category.Condition())
                 .SelectMany(category => category.Options)
-                .Where(option => option.Condition == null || option.Condition());
+                .Where(option => option.Condition());
         }
 
         public static int Main(string[] args)

@@ -178,7 +178,7 @@ namespace KingdomStart
         /// Runs when character creation applies its final effects. Gold is added, so 1000 gold
         /// becomes 100000. Renown is assigned, not added, so 50 renown becomes 6150, not 6200.
         /// </summary>
-        private static void SturgiaEffect(TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreation charInfo)
+        private static void SturgiaEffect(TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreation characterCreation)
         {
             TaleWorlds.CampaignSystem.Hero.MainHero.Gold += 99000;
             TaleWorlds.CampaignSystem.Hero.MainHero.Clan.Renown = 6150f;
@@ -213,7 +213,7 @@ namespace KingdomStart
         /// Same steps and amounts as SturgiaEffect, for kingdom "battania" and settlement
         /// "town_B1". A change to the grants must be made in all eight effects to keep them equal.
         /// </summary>
-        private static void BattaniaEffect(TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreation charInfo)
+        private static void BattaniaEffect(TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreation characterCreation)
         {
             TaleWorlds.CampaignSystem.Hero.MainHero.Gold += 99000;
             TaleWorlds.CampaignSystem.Hero.MainHero.Clan.Renown = 6150f;
@@ -238,7 +238,7 @@ namespace KingdomStart
         /// <summary>
         /// Same steps and amounts as SturgiaEffect, for kingdom "aserai" and settlement "town_A1".
         /// </summary>
-        private static void AseraiEffect(TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreation charInfo)
+        private static void AseraiEffect(TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreation characterCreation)
         {
             TaleWorlds.CampaignSystem.Hero.MainHero.Gold += 99000;
             TaleWorlds.CampaignSystem.Hero.MainHero.Clan.Renown = 6150f;
@@ -263,7 +263,7 @@ namespace KingdomStart
         /// <summary>
         /// Same steps and amounts as SturgiaEffect, for kingdom "vlandia" and settlement "town_V5".
         /// </summary>
-        private static void VlandiaEffect(TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreation charInfo)
+        private static void VlandiaEffect(TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreation characterCreation)
         {
             TaleWorlds.CampaignSystem.Hero.MainHero.Gold += 99000;
             TaleWorlds.CampaignSystem.Hero.MainHero.Clan.Renown = 6150f;
@@ -288,7 +288,7 @@ namespace KingdomStart
         /// <summary>
         /// Same steps and amounts as SturgiaEffect, for kingdom "khuzait" and settlement "town_K3".
         /// </summary>
-        private static void KhuzaitEffect(TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreation charInfo)
+        private static void KhuzaitEffect(TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreation characterCreation)
         {
             TaleWorlds.CampaignSystem.Hero.MainHero.Gold += 99000;
             TaleWorlds.CampaignSystem.Hero.MainHero.Clan.Renown = 6150f;
@@ -314,7 +314,7 @@ namespace KingdomStart
         /// Same steps and amounts as SturgiaEffect, for kingdom "empire_s" and settlement
         /// "town_ES4".
         /// </summary>
-        private static void SouthernEmpireEffect(TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreation charInfo)
+        private static void SouthernEmpireEffect(TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreation characterCreation)
         {
             TaleWorlds.CampaignSystem.Hero.MainHero.Gold += 99000;
             TaleWorlds.CampaignSystem.Hero.MainHero.Clan.Renown = 6150f;
@@ -340,7 +340,7 @@ namespace KingdomStart
         /// Same steps and amounts as SturgiaEffect, for kingdom "empire_w" and settlement
         /// "town_EW2".
         /// </summary>
-        private static void WesternEmpireEffect(TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreation charInfo)
+        private static void WesternEmpireEffect(TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreation characterCreation)
         {
             TaleWorlds.CampaignSystem.Hero.MainHero.Gold += 99000;
             TaleWorlds.CampaignSystem.Hero.MainHero.Clan.Renown = 6150f;
@@ -366,7 +366,7 @@ namespace KingdomStart
         /// The comparison is exact, so the kingdoms "empire_s" and "empire_w" are never matched
         /// here.
         /// </summary>
-        private static void NorthernEmpireEffect(TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreation charInfo)
+        private static void NorthernEmpireEffect(TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreation characterCreation)
         {
             TaleWorlds.CampaignSystem.Hero.MainHero.Gold += 99000;
             TaleWorlds.CampaignSystem.Hero.MainHero.Clan.Renown = 6150f;
@@ -392,7 +392,7 @@ namespace KingdomStart
         /// Selecting an option does nothing at once. All changes wait for the final effect, so
         /// moving between options leaves no trace.
         /// </summary>
-        private static void NoConsquense(TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreation charInfo) { }
+        private static void NoConsquense(TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreation characterCreation) { }
 
         private static void NoEffect(TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreation characterCreation) { }
 

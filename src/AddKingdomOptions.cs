@@ -40,7 +40,7 @@ namespace KingdomStart
                 0,
                 0,
                 new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnCondition(AllOnCondition),
-                new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnSelect(NoConsquense),
+                new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnSelect(NoConsequence),
                 new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationApplyFinalEffects(NoEffect),
                 new TaleWorlds.Localization.TextObject("Default Start"),
                 null,
@@ -57,7 +57,7 @@ namespace KingdomStart
                 0,
                 0,
                 new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnCondition(AllOnCondition),
-                new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnSelect(NoConsquense),
+                new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnSelect(NoConsequence),
                 new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationApplyFinalEffects(NorthernEmpireEffect),
                 new TaleWorlds.Localization.TextObject("Start as the ruler of the Northern Empire"),
                 null,
@@ -72,7 +72,7 @@ namespace KingdomStart
                 0,
                 0,
                 new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnCondition(AllOnCondition),
-                new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnSelect(NoConsquense),
+                new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnSelect(NoConsequence),
                 new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationApplyFinalEffects(WesternEmpireEffect),
                 new TaleWorlds.Localization.TextObject("Start as the ruler of the Western Empire"),
                 null,
@@ -87,7 +87,7 @@ namespace KingdomStart
                 0,
                 0,
                 new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnCondition(AllOnCondition),
-                new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnSelect(NoConsquense),
+                new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnSelect(NoConsequence),
                 new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationApplyFinalEffects(SouthernEmpireEffect),
                 new TaleWorlds.Localization.TextObject("Start as the ruler of the Southern Empire"),
                 null,
@@ -102,7 +102,7 @@ namespace KingdomStart
                 0,
                 0,
                 new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnCondition(AllOnCondition),
-                new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnSelect(NoConsquense),
+                new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnSelect(NoConsequence),
                 new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationApplyFinalEffects(KhuzaitEffect),
                 new TaleWorlds.Localization.TextObject("Start as the ruler of the Khuzait"),
                 null,
@@ -117,7 +117,7 @@ namespace KingdomStart
                 0,
                 0,
                 new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnCondition(AllOnCondition),
-                new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnSelect(NoConsquense),
+                new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnSelect(NoConsequence),
                 new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationApplyFinalEffects(VlandiaEffect),
                 new TaleWorlds.Localization.TextObject("Start as the ruler of the Vlandia"),
                 null,
@@ -132,7 +132,7 @@ namespace KingdomStart
                 0,
                 0,
                 new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnCondition(AllOnCondition),
-                new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnSelect(NoConsquense),
+                new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnSelect(NoConsequence),
                 new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationApplyFinalEffects(AseraiEffect),
                 new TaleWorlds.Localization.TextObject("Start as the ruler of the Aserai"),
                 null,
@@ -147,7 +147,7 @@ namespace KingdomStart
                 0,
                 0,
                 new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnCondition(AllOnCondition),
-                new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnSelect(NoConsquense),
+                new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnSelect(NoConsequence),
                 new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationApplyFinalEffects(BattaniaEffect),
                 new TaleWorlds.Localization.TextObject("Start as the ruler of the Battania"),
                 null,
@@ -162,7 +162,7 @@ namespace KingdomStart
                 0,
                 0,
                 new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnCondition(AllOnCondition),
-                new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnSelect(NoConsquense),
+                new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationOnSelect(NoConsequence),
                 new TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreationApplyFinalEffects(SturgiaEffect),
                 new TaleWorlds.Localization.TextObject("Start as the ruler of the Northern Sturgia"),
                 null,
@@ -392,7 +392,7 @@ namespace KingdomStart
         /// Selecting an option does nothing at once. All changes wait for the final effect, so
         /// moving between options leaves no trace.
         /// </summary>
-        private static void NoConsquense(TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreation characterCreation) { }
+        private static void NoConsequence(TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreation characterCreation) { }
 
         private static void NoEffect(TaleWorlds.CampaignSystem.CharacterCreationContent.CharacterCreation characterCreation) { }
 
